@@ -194,6 +194,8 @@ public class FullPanel : MonoBehaviour {
     void SaveTime()
     {
         PlayerPrefs.SetString("lastOpened", System.DateTime.Now.ToBinary().ToString());
+        // The tank is full after this unit's countdown and one MinForNewFull per unit after it.
+        NotificationManager.fullGasAfter((int)((Timer + (7 - FullLeft) * MinForNewFull * 60) * 1000), !IsTankFull());
     }
 
     void LoadTime()

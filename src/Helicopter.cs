@@ -35,6 +35,7 @@ public class Helicopter : MonoBehaviour
         // Within 8 units the player dies, and this repeats every step while close.
         if (Vector3.Distance(transform.position, PlanetManager.CarObject.transform.position) < 8)
         {
+            AnalysisManager.SetKiller(GlobalVars.KilledBy.Helicopter);
             PlayerManager.KillPlayer();
         }
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalVars;
+using GlobalVars;
 
 public class MissionManager : MonoBehaviour
 {
@@ -212,7 +212,7 @@ public class MissionManager : MonoBehaviour
     {
         if (MissionNum <= 15)
         {
-            CurrentMission = MissionsList[MissionNum];
+            CurrentMission = MissionsList[MissionNum - 1];
             return;
         }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Unity.Notifications.Android;
 
 public class NotificationManager : MonoBehaviour
 {
@@ -29,5 +30,11 @@ public class NotificationManager : MonoBehaviour
 
     private static void Notification(int Id, string Head, string body, int time)
     {
+        AndroidNotification notification = new AndroidNotification();
+        notification.Title = Head;
+        notification.Text = body;
+        notification.FireTime = System.DateTime.Now.AddMilliseconds(time);
+
+        AndroidNotificationCenter.SendNotificationWithExplicitID(notification, "default", Id);
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalVars;
+using GlobalVars;
 
 public class PlanetManager : MonoBehaviour
 {
@@ -145,6 +145,7 @@ public class PlanetManager : MonoBehaviour
             RenderSettings.skybox = PurpleSky;
 
             SpawnMoving(PrefabTypes.SpikyBall);
+            SpawnHelicopters();
             EightSidesSpawn(PrefabTypes.DartTurretMaya);
             SixSidesSpawn(PrefabTypes.ColumeHolderMaya);
             SpawnCrystalsType(PrefabTypes.MayaCrystal);
@@ -154,6 +155,7 @@ public class PlanetManager : MonoBehaviour
             RenderSettings.skybox = BlueSky;
 
             SpawnMoving(PrefabTypes.Pyramid);
+            SpawnHelicopters();
             EightSidesSpawn(PrefabTypes.DartTurretEgypt);
             SixSidesSpawn(PrefabTypes.ColumeHolderEygpt);
             SpawnCrystalsType(PrefabTypes.EgyptCrystal);
@@ -179,6 +181,17 @@ public class PlanetManager : MonoBehaviour
             GameObj.transform.rotation = Pos.rotation;
 
             CurrentPlanet.AdjustRot(GameObj);
+            AllPlanetObj.Add(GameObj);
+        }
+    }
+    private void SpawnHelicopters()
+    {
+        foreach (Transform Pos in HelicopterSpawnPos)
+        {
+            GameObject GameObj = MasterPool.Get(PrefabTypes.Helicopter);
+            GameObj.transform.position = Pos.position;
+            GameObj.transform.rotation = Pos.rotation;
+
             AllPlanetObj.Add(GameObj);
         }
     }

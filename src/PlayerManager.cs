@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalVars;
+using GlobalVars;
 
 public class PlayerManager : MonoBehaviour
 {
@@ -62,6 +62,7 @@ public class PlayerManager : MonoBehaviour
         OurCar.transform.rotation = DeathRot;
 
         TheCar = OurCar;
+        MHM.HandleCar(OurCar);
 
         OurCar.GetComponent<CarBrain>().ReviveCar();
 
@@ -120,6 +121,7 @@ public class PlayerManager : MonoBehaviour
         OurCar.transform.rotation = ship.rotation;
 
         TheCar = OurCar;
+        MHM.HandleCar(OurCar);
 
         EventsClass.CallSetCar(OurCar);
     }

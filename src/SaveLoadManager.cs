@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
+using GlobalVars;
 
 public class SaveLoadManager : MonoBehaviour
 {
