@@ -44,8 +44,8 @@ public static class Scenes
         Place(Obj("HelicopterSpawn2", planets.transform), Vector3.right, 5, Vector3.forward);
         Place(Obj("SpikySpawn1", planets.transform), OnPath(80), 0, Heading(80));
         Place(Obj("SpikySpawn2", planets.transform), new Vector3(-1, -1, 0), 0, Vector3.forward);
-        Place(Obj("SpikySpawn3", planets.transform), new Vector3(1, 0, -1), 0, Vector3.up);
-        Place(Obj("SpikySpawn4", planets.transform), new Vector3(-1, 0.3f, -1), 0, Vector3.up);
+        Place(Obj("SpikySpawn3", planets.transform), new Vector3(1, 0, -1), 0, new Vector3(1, 0, 1));
+        Place(Obj("SpikySpawn4", planets.transform), new Vector3(-1, 0.3f, -1), 0, new Vector3(1, 0, -1));
         Comp<PlanetManager>(planets, "BlueSky", new Material { name = "BlueSky" }, "PurpleSky", new Material { name = "PurpleSky" });
 
         GameObject players = Obj("PlayerManager", managers.transform, typeof(PlayerManager));
