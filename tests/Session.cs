@@ -31,7 +31,7 @@ public sealed class Session : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
         Console.SetOut(output);
         Player.Start();
-        if (!intro) Do("tap HeadphonesButton");
+        if (!intro) Do("tap HeadphonesButton", "wait 0.05");
     }
 
     static void ResetStatics()
