@@ -121,14 +121,14 @@ namespace UnityEngine
                 if (!rb.isKinematic) rb.position += rb.velocity * step;
             }
             Collider[] all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
+            Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
             {
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) continue;
-                    if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (!(a.isTrigger || b.isTrigger) || (bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j]) continue;
                     if (Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) Send("OnTriggerEnter", a, b);
@@ -220,7 +220,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Keeps the last trigger. The clips' animation events are given by the scene: a trigger fires
-    /// its events (a method name sent to the object, after a time) as the clip would.
+    /// its events (a method name sent to the object, after a time) as its clip would.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -229,13 +229,17 @@ namespace UnityEngine
 
         public void AddEvent(string trigger, string method, float time) => events.Add((trigger, method, time));
 
+        [NonSerialized] int triggers;
+
+        /// <summary>A new trigger leaves the last clip, so that clip's events still to come never fire.</summary>
         public void SetTrigger(string name)
         {
             lastTrigger = name;
+            int clip = ++triggers;
             MonoBehaviour owner = GetComponent<MonoBehaviour>();
             foreach (var e in events.Where(e => e.trigger == name))
             {
-                Engine.Schedule(e.time, owner, () => gameObject.SendMessage(e.method));
+                Engine.Schedule(e.time, owner, () => { if (triggers == clip) gameObject.SendMessage(e.method); });
             }
         }
     }
