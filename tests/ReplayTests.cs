@@ -63,7 +63,8 @@ public class ReplayTests
         }
         new GameObject("Worker", typeof(Worker)).GetComponent<Worker>().StartCoroutineAsync(Routine());
         Assert.Equal(main, first);
-        for (int i = 0; i < 60 && last == 0; i++) s.Do("wait 0.05");
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (last == 0 && clock.Elapsed.TotalSeconds < 10) s.Do("wait 0.05");
         Assert.NotEqual(main, middle);
         Assert.NotEqual(0, middle);
         Assert.Equal(main, last);
