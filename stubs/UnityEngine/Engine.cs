@@ -48,7 +48,7 @@ namespace UnityEngine
 
         internal static void RequestScene(string name) => pendingScene = name;
 
-        /// <summary>Destroys the last scene, builds the named one, then wakes its objects in creation order.</summary>
+        /// <summary>Destroys the last scene, builds the named one, wakes its objects in creation order, then starts them.</summary>
         public static void LoadScene(string name)
         {
             pendingScene = null;
@@ -63,6 +63,8 @@ namespace UnityEngine
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) Wake(b);
             }
+            // The first frame starts the scene's scripts before any input reaches them.
+            RunStarts();
         }
 
         /// <summary>Forgets the scene, timers and time, as a fresh start of the player does.</summary>
