@@ -38,10 +38,10 @@ public static class Scenes
         Comp<MeshesHandlerManager>(Obj("MeshesHandlerManager", managers.transform), "MeshsHandlerPrefab", mhPrefab);
 
         // The ship comes in beside the column on the planet's top and drops the car heading along +z: a
-        // crystal, a spiky ball and a helicopter lie ahead on that great circle.
+        // crystal, a column, then a helicopter coming the other way lie on that great circle.
         GameObject planets = Obj("PlanetManager", managers.transform);
-        Place(Obj("HelicopterSpawn1", planets.transform), OnPath(200), 5, -Heading(200));
-        Place(Obj("HelicopterSpawn2", planets.transform), Vector3.right, 5, Vector3.forward);
+        Place(Obj("HelicopterSpawn1", planets.transform), OnPath(200), 1, -Heading(200));
+        Place(Obj("HelicopterSpawn2", planets.transform), new Vector3(0.55f, 0.85f, 0), 1, Vector3.forward);
         Place(Obj("SpikySpawn1", planets.transform), OnPath(80), 0, Heading(80));
         Place(Obj("SpikySpawn2", planets.transform), new Vector3(-1, -1, 0), 0, Vector3.forward);
         Place(Obj("SpikySpawn3", planets.transform), new Vector3(1, 0, -1), 0, new Vector3(1, 0, 1));
@@ -157,7 +157,7 @@ public static class Scenes
         GameObject radar = Obj("Radar", heli.transform);
         radar.tag = "Radar";
         Zone(radar, 20);
-        Comp<Helicopter>(heli, "PointLight", heli.GetComponent<Light>(), "radar", radar, "HelicopterSpeed", 5f, "RotAmount", 2f);
+        Comp<Helicopter>(heli, "PointLight", heli.GetComponent<Light>(), "radar", radar, "HelicopterSpeed", 4f, "RotAmount", 6f);
         Add(PrefabTypes.Helicopter, heli);
 
         foreach (PrefabTypes type in new[] { PrefabTypes.UIMessage, PrefabTypes.ScreenMessage })

@@ -197,7 +197,7 @@ public class GPS : MonoBehaviour
         }
         Social.ReportProgress("ACHIEVEMENT_EGYPT_PLANET_ID", progress, (bool success) =>
         {
-            if (success)
+            if (success && progress == 100f)
             {
                 EgyptPlanet = true;
             }

@@ -11,7 +11,7 @@ public class DeathTests
         using var s = new Session();
         s.Drop();
         // Circles on an empty part of the planet.
-        s.Car.transform.position = new Vector3(0, -50, 0) + new Vector3(0.3f, 0.906f, 0.3f).normalized * 50;
+        s.Car.transform.position = new Vector3(0, -50, 0) + new Vector3(-0.3f, 0.906f, -0.3f).normalized * 50;
         s.Do("hold LeftButton", "wait 21");
         Assert.Null(s.Car);
         Assert.Equal("Show", s.Trigger("RevivePanel"));
