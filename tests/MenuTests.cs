@@ -31,8 +31,13 @@ public class MenuTests
         PlanetManager.SetEgyptStatus(true);
         s.Do("tap LeftArrowButton");
         Assert.Equal("Play", s.Text("StartButtonText"));
-        s.Do("tap StartButton", "wait 1");
-        Assert.NotNull(Session.Find<Pyramid>());
+        s.Drop();
+        Pyramid pyramid = Session.Find<Pyramid>();
+        s.Car.transform.rotation = pyramid.transform.rotation * Quaternion.Euler(0, 180, 0);
+        s.Car.transform.position = pyramid.transform.position - pyramid.transform.forward * 5;
+        s.Do("wait 0.6");
+        Assert.Equal("Down", pyramid.GetComponent<Animator>().lastTrigger);
+        Assert.Equal(1, pyramid.GetComponentInChildren<ParticleSystem>().playCount);
     }
 
     [Fact]

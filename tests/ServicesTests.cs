@@ -57,18 +57,22 @@ public class ServicesTests
     public void RunEndReportsScoresAchievementsAndAnalytics()
     {
         using var s = new Session();
+        PlayGamesPlatform gps = PlayGamesPlatform.Instance;
+        s.Drop();
+        s.Do("tap PauseButton", "tap MenuButton", "wait 2", "tap OKButton");
+        Assert.Equal(0, gps.Progress["ACHIEVEMENT_EGYPT_PLANET_ID"]);
+
         MissionManager.SetMissoinNum(15);
         s.Do("tap StartButton", "tap SkipButton", "tap SkipYesButton");
         Assert.Contains("Finished Mission 15", s.Output);
+        Assert.Equal(100, gps.Progress["ACHIEVEMENT_EGYPT_PLANET_ID"]);
         s.Do("wait 2", "tap DropButton", "wait 1.1", "tap TutorialDoneButton", "wait 7");
         string end = s.Do("tap NoThanksButton");
         Assert.Matches(@"Analytics: GameOver RoundTime=[\d.]+, Score=25, Level=16, Planet=MayaPlanet, KilledBy=Obstacle", end);
 
-        PlayGamesPlatform gps = PlayGamesPlatform.Instance;
         Assert.Equal(25, gps.Scores["LEADERBOARD_SCORE_ID"]);
         Assert.InRange(gps.Scores["LEADERBOARD_TIME_ID"], 7000, 8000);
         Assert.Equal(100, gps.Progress["ACHIEVEMENT_MISSIONS_15_ID"]);
-        Assert.Equal(100, gps.Progress["ACHIEVEMENT_EGYPT_PLANET_ID"]);
         Assert.False(gps.Progress.ContainsKey("ACHIEVEMENT_MISSIONS_25_ID"));
         Assert.Contains("LEADERBOARD_SCORE_ID=25", s.Do("wait 2", "tap OKButton", "tap LeaderboardButton"));
 
