@@ -1,4 +1,3 @@
-using System.IO;
 using GlobalVars;
 using UnityEngine;
 using Xunit;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
-using System.Text;
 using GooglePlayGames;
 using Unity.Notifications.Android;
 using UnityEngine;
