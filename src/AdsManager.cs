@@ -3,8 +3,8 @@ using UnityEngine.Advertisements;
 using GlobalVars;
 
 /// <summary>
-/// Shows Unity rewarded videos. Rewards are given only on Finished; Skipped and Failed give
-/// nothing.
+/// Shows Unity rewarded videos, and a skippable one on restart. Rewards are given only on
+/// Finished; Skipped and Failed give nothing.
 /// </summary>
 public class AdsManager:MonoBehaviour
 {
@@ -70,7 +70,7 @@ public class AdsManager:MonoBehaviour
         AnalysisManager.AdType("Ad_5Min");
         ShowOptions options = new ShowOptions();
         options.resultCallback = HandleSkippableVideoResult;
-        Advertisement.Show(Rewared, options);
+        Advertisement.Show(Skippable, options);
     }
     void HandleSkippableVideoResult(ShowResult result)
     { 

@@ -134,6 +134,7 @@ public class ControlButtonsPanel : MonoBehaviour
         if (!FinishedTutorial)
         {
             FinishedTutorial = true; // don't show it any time again
+            CancelInvoke("ShowTuto");
             anim.SetTrigger("LRHide");
         }
     }

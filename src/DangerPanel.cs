@@ -22,6 +22,11 @@ public class DangerPanel : MonoBehaviour
     {
         GlobalVars.EventsClass.CloseCallTo += Show;
     }
+    // remove listeners
+    void OnDisable()
+    {
+        GlobalVars.EventsClass.CloseCallTo -= Show;
+    }
 
     // show warning panel
     void Show(GlobalVars.ObstacleType type)

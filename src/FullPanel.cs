@@ -201,6 +201,7 @@ public class FullPanel : MonoBehaviour {
     void LoadTime()
     {
         TimeSpan time = timeSpanFromLastOpened();
+        PlayerPrefs.DeleteKey("lastOpened"); // the time away is credited once
         int min = (int)time.TotalMinutes;
 
         // Example: 20 minutes away adds 20/6 = 3 units, capped at 8.
@@ -212,13 +213,13 @@ public class FullPanel : MonoBehaviour {
 
         if (min < MinForNewFull)
         {
-            Timer = (min * 60) + (60 - time.Seconds);
+            Timer = (MinForNewFull * 60) - ((min * 60) + time.Seconds);
         }
         else
         {
-            // Carries the leftover minutes into the next unit's countdown; with 20 minutes away, 2
-            // leftover minutes give 120 + (60 - seconds).
-            Timer = ((min % MinForNewFull) * 60) + (60 - time.Seconds);
+            // Takes the leftover minutes off the next unit's countdown; with 20 minutes away, 2
+            // leftover minutes leave 360 - (120 + seconds).
+            Timer = (MinForNewFull * 60) - (((min % MinForNewFull) * 60) + time.Seconds);
         }
     }
 }

@@ -8,6 +8,7 @@ using GlobalVars;
 [Serializable]
 public class GameData
 {
+    public int Year;
     public int Monty;
     public int Day;
     public int Houre;

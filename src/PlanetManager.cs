@@ -120,7 +120,7 @@ public class PlanetManager : MonoBehaviour
                 PlanetType = PrefabTypes.ComingSoonPlanet;
                 break;
             default:
-                Debug.LogError("Wrong Planet Type: " + PlanetType.ToString());
+                Debug.LogError("Wrong Planet Type: " + x);
                 break;
         }
 

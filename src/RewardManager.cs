@@ -47,13 +47,13 @@ public class RewardManager : MonoBehaviour
 
     private static int GetDeltaDays()
     {
-        if(CurrentDate.Month == LastRewardDate.Month)
+        if(CurrentDate.Year == LastRewardDate.Year && CurrentDate.Month == LastRewardDate.Month)
         {
             return CurrentDate.Day - LastRewardDate.Day;
         }
         else
         {
-            return (DateTime.DaysInMonth(CurrentDate.Year, LastRewardDate.Month) - LastRewardDate.Day) + CurrentDate.Day;
+            return (CurrentDate.Date - LastRewardDate.Date).Days;
         }
     }
 

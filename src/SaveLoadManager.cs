@@ -47,6 +47,7 @@ public class SaveLoadManager : MonoBehaviour
 
         GameData data = new GameData();
 
+        data.Year = LastRewardTime.Year;
         data.Monty = LastRewardTime.Month;
         data.Day = LastRewardTime.Day;
         data.Houre = LastRewardTime.Hour;
@@ -80,7 +81,7 @@ public class SaveLoadManager : MonoBehaviour
 
             GameData data = bf.Deserialize(file) as GameData;
 
-            LastRewardTime = new DateTime(1, data.Monty, data.Day, data.Houre, data.Min, data.Sec);
+            LastRewardTime = new DateTime(data.Year, data.Monty, data.Day, data.Houre, data.Min, data.Sec);
 
             RewardNum = data.rewardNum;
 

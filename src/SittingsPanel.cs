@@ -122,7 +122,7 @@ public class SittingsPanel : MonoBehaviour
 
 	public static float GetSFXVolume()
 	{
-		return SFXVolume * MusicMultiplier;
+		return SFXVolume;
 	}
 
 	private void SetBackgroundTo(bool x)

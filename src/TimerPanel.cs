@@ -27,6 +27,7 @@ public class TimerPanel : MonoBehaviour
 		timerText = transform.GetChild(0).GetComponent<Text>();
 
 		TimeNum = RoundStartTime;
+		HightsTime = RoundStartTime;
 	}
 
 	private void OnEnable()

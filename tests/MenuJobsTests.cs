@@ -86,6 +86,10 @@ public class MenuJobsTests
         }
         using var s = new Session(data);
         Assert.Equal(4, FullPanel.GetFullLeft());
+        s.Do("wait 0.1");
+        Assert.StartsWith("4:", s.Text("FuelTimerText"));
+        Engine.SendToAll("OnApplicationFocus", true);
+        Assert.Equal(4, FullPanel.GetFullLeft());
 
         s.Do("tap FuelButton", "tap RefillPayButton");
         Assert.Equal(8, FullPanel.GetFullLeft());
@@ -140,18 +144,18 @@ public class MenuJobsTests
             Assert.False(soon.CanTap("Day2Button"));
         }
 
-        foreach (int day in new[] { 1, 5 })
+        foreach ((int day, DateTime before) in new[] { (1, DateTime.Now.AddHours(-19)), (5, DateTime.Now.AddHours(-19)),
+            (2, new DateTime(2024, 2, 29, 12, 0, 0)), (3, DateTime.Now.AddYears(-1)) })
         {
             var bf = new BinaryFormatter();
             GameData saved;
             using (FileStream file = File.OpenRead(data + "SSFF")) saved = (GameData)bf.Deserialize(file);
-            DateTime before = DateTime.Now.AddHours(-19);
-            saved.Monty = before.Month; saved.Day = before.Day; saved.Houre = before.Hour; saved.rewardNum = day;
+            saved.Year = before.Year; saved.Monty = before.Month; saved.Day = before.Day; saved.Houre = before.Hour; saved.rewardNum = day;
             using (FileStream file = File.Create(data + "SSFF")) bf.Serialize(file, saved);
 
             using var later = new Session(data);
             later.Do("tap DailyButton");
-            string next = day == 5 ? "Day1Button" : "Day2Button";
+            string next = "Day" + (day % 5 + 1) + "Button";
             Assert.True(later.CanTap(next));
             later.Do("tap " + next);
         }

@@ -35,7 +35,7 @@ public class ReplayTests
         s.Do("tap StartButton", "wait 1", "leave");
         Assert.Equal(5, AndroidNotificationCenter.Scheduled.Count);
         TimeSpan untilFull = AndroidNotificationCenter.Scheduled[1].FireTime - DateTime.Now;
-        Assert.InRange(untilFull.TotalSeconds, 55, 60);
+        Assert.InRange(untilFull.TotalSeconds, 355, 360);
         Assert.Equal("Wakeup Call!", AndroidNotificationCenter.Scheduled[2].Title);
 
         AndroidNotificationCenter.Scheduled.Clear();

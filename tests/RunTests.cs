@@ -44,6 +44,8 @@ public class RunTests
     {
         using var s = new Session();
         s.Drop("hold RightButton");
+        Assert.Null(s.Text("TutorialText"));
+        Assert.Equal(1, Time.timeScale);
         s.Do("wait 2.5");
         Assert.Equal(1, MissionManager.GetCycleAround(ObstacleType.Column));
         Assert.Equal(1, MissionManager.GetCycleAround(ObstacleType.Any));

@@ -75,12 +75,16 @@ public sealed class Session : IDisposable
 
     public GameObject Car => Find<CarBrain>()?.gameObject;
 
-    /// <summary>Starts a run and drops the car: it heads past the top column toward a crystal.</summary>
+    /// <summary>
+    /// Starts a run and drops the car: it heads past the top column toward a crystal. The steering hint
+    /// shows, and is closed, only when nothing is pressed while falling.
+    /// </summary>
     public void Drop(params string[] whileFalling)
     {
         Do("tap StartButton", "wait 2", "tap DropButton");
         Do(whileFalling);
-        Do("wait 1.1", "tap TutorialDoneButton");
+        Do("wait 1.1");
+        if (whileFalling.Length == 0) Do("tap TutorialDoneButton");
     }
 
     public void Dispose()

@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(float at, MonoBehaviour owner, Action action)> scheduled = new List<(float, MonoBehaviour, Action)>();
+        static readonly List<(float at, MonoBehaviour owner, Action action, string method)> scheduled = new List<(float, MonoBehaviour, Action, string)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static bool loading;
         static string pendingScene;
@@ -227,7 +227,9 @@ namespace UnityEngine
             co.done = true;
         }
 
-        internal static void Schedule(float delay, MonoBehaviour owner, Action action) => scheduled.Add((frameTime + delay, owner, action));
+        internal static void Schedule(float delay, MonoBehaviour owner, Action action, string method = null) => scheduled.Add((frameTime + delay, owner, action, method));
+
+        internal static void Unschedule(MonoBehaviour owner, string method) => scheduled.RemoveAll(s => s.owner == owner && s.method == method);
 
         /// <summary>Runs one frame of 1/60 s: Start, the fixed steps with physics, Update, Invoke and coroutines.</summary>
         public static void Frame()

@@ -310,7 +310,9 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
-        public void Invoke(string methodName, float time) => Engine.Schedule(time, this, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.Schedule(time, this, () => Engine.Call(this, methodName), methodName);
+
+        public void CancelInvoke(string methodName) => Engine.Unschedule(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

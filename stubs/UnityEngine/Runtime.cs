@@ -68,6 +68,12 @@ namespace UnityEngine
             all[key] = value;
             File.WriteAllLines(FilePath, all.Select(p => p.Key + "=" + p.Value));
         }
+
+        public static void DeleteKey(string key)
+        {
+            Dictionary<string, string> all = Read();
+            if (all.Remove(key)) File.WriteAllLines(FilePath, all.Select(p => p.Key + "=" + p.Value));
+        }
     }
 
     /// <summary>A sphere of radius around its object; a trigger sends OnTriggerEnter/Exit to both objects.</summary>
