@@ -52,9 +52,9 @@ public class CamShake : MonoBehaviour
         }
     }
 
-    public static void ShakeCam(float Time, float amount)
+    public static void ShakeCam(float duration, float amount)
     {
-        shakeDuration = Time;
+        shakeDuration = duration;
         shakeAmount = amount;
     }
     public static void CarIsDrifting()

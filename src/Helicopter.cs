@@ -12,7 +12,7 @@ public class Helicopter : MonoBehaviour
 
     private Rigidbody rb;
     private Vector3 MoveAmount;
-    private Vector3 zero = Vector3.zero;
+    private Vector3 velocity = Vector3.zero;
 
     private bool TrackPlayer;
 
@@ -48,8 +48,8 @@ public class Helicopter : MonoBehaviour
     private void Move()
     {
         var goal = new Vector3(0, 0, HelicopterSpeed);
-        // zero holds SmoothDamp's velocity between steps, so speed eases up over about 0.15 s.
-        MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref zero, .15f);
+        // velocity holds SmoothDamp's velocity between steps, so speed eases up over about 0.15 s.
+        MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref velocity, .15f);
         rb.MovePosition(rb.position + transform.TransformDirection(MoveAmount) * Time.fixedDeltaTime);
     }
 

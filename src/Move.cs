@@ -5,7 +5,7 @@ public class Move : MonoBehaviour
     [SerializeField] private float speed;
     private Rigidbody rb;
     private Vector3 MoveAmount;
-    private Vector3 zero = Vector3.zero;
+    private Vector3 velocity = Vector3.zero;
 
     private void Awake()
     {
@@ -15,9 +15,9 @@ public class Move : MonoBehaviour
     private void FixedUpdate()
     {
         var goal = new Vector3(0, 0, speed);
-        // zero keeps SmoothDamp's velocity across steps; speed is units per second along local
+        // velocity keeps SmoothDamp's velocity across steps; speed is units per second along local
         // forward.
-        MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref zero, .15f);
+        MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref velocity, .15f);
         rb.MovePosition(rb.position + transform.TransformDirection(MoveAmount) * Time.fixedDeltaTime);
     }
 
