@@ -55,16 +55,16 @@ public class GifManager : MonoBehaviour
     }
     public void ShowGif()
     {
-        string myString = "file://";
-        myString += Application.persistentDataPath;
+        string url = "file://";
+        url += Application.persistentDataPath;
         // Loads the fixed file name under persistentDataPath. GifFilePath is only logged here.
-        myString = myString + "/" + theName + ".gif";
-        print("s:" + myString);
+        url = url + "/" + theName + ".gif";
+        print("s:" + url);
         if (!string.IsNullOrEmpty(GifFilePath))
         {
             print("GP: " + GifFilePath);
         }
 
-        StartCoroutine(GifImage.SetGifFromUrlCoroutine(myString, true));
+        StartCoroutine(GifImage.SetGifFromUrlCoroutine(url, true));
     }
 }

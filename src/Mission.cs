@@ -39,7 +39,7 @@ public class Mission
                 } else {
                     s2 = obstacleType.ToString();
                 }
-                return "Survive " + Amount + " " + s2 + " Close Calls"; ;
+                return "Survive " + Amount + " " + s2 + " Close Calls";
         }
 
         Debug.LogError("No mission text for: " + missionType.ToString());

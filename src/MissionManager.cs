@@ -277,11 +277,11 @@ public class MissionManager : MonoBehaviour
             return ObstacleType.None;
         }
 
-        float Random = UnityEngine.Random.value;
+        float chance = Random.value;
 
         if (type == MissionType.CycleAround)
         {
-            if (Random > 0.5f)
+            if (chance > 0.5f)
             {
                 return ObstacleType.DartLauncher;
             }
@@ -292,13 +292,13 @@ public class MissionManager : MonoBehaviour
         }
         if(type == MissionType.CloseCall)
         {
-            if(Random > .75f)
+            if(chance > .75f)
             {
                 return ObstacleType.DartLauncher;
-            }else if (Random > .5f)
+            }else if (chance > .5f)
             {
                 return ObstacleType.Column;
-            }else if (Random > .25f)
+            }else if (chance > .25f)
             {
                 return ObstacleType.SpikyBall;
             }

@@ -18,9 +18,7 @@ public class PausePanelMission : MonoBehaviour
 	{
 		missionText.text = text;
 		// The percentage is truncated rather than rounded, so 0.999 shows as 99.
-		float f = percentage * 100;
-		int i = (int)f;
-		missionTextPercentage.text = "%" + i;
+		missionTextPercentage.text = "%" + (int)(percentage * 100);
 		progressSlider.value = percentage;
 	}
 }

@@ -39,9 +39,9 @@ public class RewardPanel : MonoBehaviour
 		anim.SetTrigger("Show");
 		XButton.interactable = true;
 
-		foreach (Button o in rewaredsButtons)
+		foreach (Button button in rewaredsButtons)
 		{
-			o.interactable = false;
+			button.interactable = false;
 		}
 
 		if (!ShowReward)
@@ -60,7 +60,7 @@ public class RewardPanel : MonoBehaviour
 		HidePanel();
 		menu.DeactivateShowRewared();
 		EconomyManager.AddCrystals(RewardValues[num]);
-		MessagePanel.ShowCashMessage("+" + RewardValues[num].ToString(), (Color.green));
+		MessagePanel.ShowCashMessage("+" + RewardValues[num].ToString(), Color.green);
 		AnalysisManager.CollectedRewaredDay(num + 1);
 		SaveLoadManager.UpdateLastRewardData(num + 1);
 	}

@@ -40,7 +40,7 @@ namespace CielaSpike {
 
 			while (routine.MoveNext()) {
 				if (routine.Current == Ninja.JumpBack) {
-					background = ThreadTask.Run(new Action(RunInBackground));
+					background = ThreadTask.Run(RunInBackground);
 					current = null;
 					return true;
 				}
