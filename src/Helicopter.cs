@@ -48,7 +48,7 @@ public class Helicopter : MonoBehaviour
     private void Move()
     {
         var goal = new Vector3(0, 0, HelicopterSpeed);
-        // velocity holds SmoothDamp's velocity between steps, so speed eases up over about 0.15 s.
+        // SmoothDamp keeps its velocity between steps, so speed eases up over about 0.15 s.
         MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref velocity, .15f);
         rb.MovePosition(rb.position + transform.TransformDirection(MoveAmount) * Time.fixedDeltaTime);
     }

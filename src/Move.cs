@@ -15,7 +15,7 @@ public class Move : MonoBehaviour
     private void FixedUpdate()
     {
         var goal = new Vector3(0, 0, speed);
-        // velocity keeps SmoothDamp's velocity across steps; speed is units per second along local
+        // SmoothDamp keeps its velocity across steps; speed is units per second along local
         // forward.
         MoveAmount = Vector3.SmoothDamp(MoveAmount, goal, ref velocity, .15f);
         rb.MovePosition(rb.position + transform.TransformDirection(MoveAmount) * Time.fixedDeltaTime);
